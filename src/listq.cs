@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public partial class listq : MonoBehaviour
+{
+	public listquestion[] listqs;
+	int i;
+	public listquestion[] qslctd;
+	void Start()
+	{
+		setuplistq();
+	}
+	
+	
+}
