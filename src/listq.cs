@@ -10,5 +10,41 @@ public partial class listq : MonoBehaviour
 		setuplistq();
 	}
 	
+	public void loadquestiontest()
+	{
+		qslctd = new listquestion[40];
+		bool[] taken = new bool[listqs.Length];
+		for (i = 0; i < 40; i++)
+		{
+			int cc = Random.Range(0, listqs.Length);
+			while (taken[cc])
+			{
+				cc = Random.Range(0, listqs.Length);
+			}
+			taken[cc] = true;
+			qslctd[i] = listqs[cc];
+		}
+	}
 	
+	public void loadcat(int val)
+	{
+		int nbr = 0;
+		for (i = 0; i < listqs.Length; i++)
+		{
+			if (listqs[i].cat == val)
+			{
+				nbr++;
+			}
+		}
+		qslctd = new listquestion[nbr];
+		nbr = 0;
+		for (i = 0; i < listqs.Length; i++)
+		{
+			if (listqs[i].cat == val)
+			{
+				qslctd[nbr] = listqs[i];
+				nbr++;
+			}
+		}
+	}
 }
