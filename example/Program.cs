@@ -71,7 +71,7 @@ public class Program
         return spr;
     }
 
-    static string txt(GameObject obj)
+    public static string txt(GameObject obj)
     {
         return obj.GetComponent<TextMeshProUGUI>().text;
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using TMPro;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -19,11 +18,6 @@ public class gametests
         PlayerPrefs.DeleteKey("codedelaroutestats0");
         gm = Program.buildscene();
         content = gm.objcontent.GetComponent<listq>();
-    }
-
-    static string txt(GameObject obj)
-    {
-        return obj.GetComponent<TextMeshProUGUI>().text;
     }
 
     bool ticked(int i)
@@ -58,9 +52,9 @@ public class gametests
         return ticks;
     }
 
-    void assertshown(int q, string ticks)
+    // the good answers of question q are green and the ticks are those given (answer numbers joined by ',')
+    void assertanswers(int q, string ticks)
     {
-        Assert.Equal((q + 1) + "/40", txt(gm.objquestionnbr));
         for (int i = 0; i < 4; i++)
         {
             string nbr = (i + 1).ToString();
@@ -69,15 +63,21 @@ public class gametests
         }
     }
 
+    void assertshown(int q, string ticks)
+    {
+        Assert.Equal((q + 1) + "/40", Program.txt(gm.objquestionnbr));
+        assertanswers(q, ticks);
+    }
+
     [Fact]
     public void whitetest_scores_saves_and_reviews()
     {
         gm.loadquestion(-1);
-        Assert.Equal("1/40", txt(gm.objquestionnbr));
+        Assert.Equal("1/40", Program.txt(gm.objquestionnbr));
         Assert.Equal(40, new HashSet<listquestion>(content.qslctd).Count);
         string[] ticks = play((q, goodr) => q % 2 == 1 ? goodr : wrong(goodr));
         Assert.True(gm.objresult.active);
-        Assert.Equal("20/40\nTest échoué, il faut 35/40.", txt(gm.objresult.GetComponent<manageresultscreen>().objtxtresult));
+        Assert.Equal("20/40\nTest échoué, il faut 35/40.", Program.txt(gm.objresult.GetComponent<manageresultscreen>().objtxtresult));
         Assert.Equal(20, PlayerPrefs.GetInt("codedelaroutestats0"));
         Assert.Equal(1, PlayerPrefs.GetInt("codedelaroutetestfinished"));
         Assert.True(gm.objnexterror.active && gm.objbtninfo.active);
@@ -92,17 +92,14 @@ public class gametests
         for (int q = 0; q < 10; q++)
         {
             Assert.Equal(2, content.qslctd[q].cat);
-            Assert.Equal((q + 1) + "/10", txt(gm.objquestionnbr));
+            Assert.Equal((q + 1) + "/10", Program.txt(gm.objquestionnbr));
             Assert.False(gm.objbtninfo.active);
             gm.nextq();
-            for (int i = 0; i < 4; i++)
-            {
-                Assert.Equal(content.qslctd[q].goodr.Contains((i + 1).ToString()), green(i));
-            }
+            assertanswers(q, "");
             Assert.True(gm.objbtninfo.active);
             Assert.False(gm.objtrainover.active);
             gm.clickinfo();
-            Assert.Equal(content.qslctd[q].explanation, txt(gm.objtxtinfo));
+            Assert.Equal(content.qslctd[q].explanation, Program.txt(gm.objtxtinfo));
             Assert.True(gm.panelinfo.active);
             gm.clickinfo();
             Assert.False(gm.panelinfo.active);
@@ -133,7 +130,7 @@ public class gametests
         assertshown(6, ticks[6]);
         gm.nexterror();
         Assert.True(gm.objresult.active);
-        Assert.Equal("1/40", txt(gm.objquestionnbr));
+        Assert.Equal("1/40", Program.txt(gm.objquestionnbr));
         Assert.Equal(1, PlayerPrefs.GetInt("codedelaroutetestfinished"));
     }
 
@@ -143,10 +140,10 @@ public class gametests
         gm.loadquestion(-1);
         Time.time = 10.5f;
         gm.gameObject.SendMessage("Update");
-        Assert.Equal("29", txt(gm.objtimertxt));
+        Assert.Equal("29", Program.txt(gm.objtimertxt));
         Time.time = 41f;
         gm.gameObject.SendMessage("Update");
-        Assert.Equal("2/40", txt(gm.objquestionnbr));
+        Assert.Equal("2/40", Program.txt(gm.objquestionnbr));
         Assert.True(gm.objtimer.active);
     }
 
@@ -155,7 +152,7 @@ public class gametests
     {
         gm.loadquestion(-1);
         play((q, goodr) => q < 5 ? "" : goodr);
-        Assert.Equal("35/40\nTest réussi !", txt(gm.objresult.GetComponent<manageresultscreen>().objtxtresult));
+        Assert.Equal("35/40\nTest réussi !", Program.txt(gm.objresult.GetComponent<manageresultscreen>().objtxtresult));
         assertshown(0, "");
         gm.click(0);
         assertshown(0, "");
@@ -174,7 +171,7 @@ public class gametests
             q++;
         }
         Assert.True(gm.objqustion2.active);
-        Assert.Equal(content.qslctd[q].question2, txt(gm.objquestion2txt));
+        Assert.Equal(content.qslctd[q].question2, Program.txt(gm.objquestion2txt));
         float[] y = new float[4];
         for (int i = 0; i < 4; i++)
         {
