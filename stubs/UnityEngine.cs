@@ -140,24 +140,11 @@ namespace UnityEngine
         public float x;
         public float y;
         public static Vector2 zero = new Vector2();
-    }
 
-    public struct Vector3
-    {
-        public float x;
-        public float y;
-        public float z;
-
-        public Vector3(float vx, float vy, float vz)
+        public Vector2(float vx, float vy)
         {
             x = vx;
             y = vy;
-            z = vz;
-        }
-
-        public static implicit operator Vector2(Vector3 v)
-        {
-            return new Vector2 { x = v.x, y = v.y };
         }
     }
 

@@ -121,9 +121,7 @@ public class gamemanager : MonoBehaviour
             }
             else
             {
-                float ff = timeend - Time.time;
-                int cc = (int)ff;
-                objtimertxt.GetComponent<TextMeshProUGUI>().text = cc.ToString();
+                objtimertxt.GetComponent<TextMeshProUGUI>().text = ((int)(timeend - Time.time)).ToString();
             }
         }
     }
@@ -148,8 +146,7 @@ public class gamemanager : MonoBehaviour
             //empech clique sur info
             for (i = 0; i < 4; i++)
             {
-                Color tmpcolor = new Color(0f, 0f, 0f, 0f);
-                objanswers[i].GetComponent<Image>().color = tmpcolor;
+                objanswers[i].GetComponent<Image>().color = new Color(0f, 0f, 0f, 0f);
                 objchecked[i].GetComponent<Image>().sprite = spriteoff;
             }
             if (qnbr >= (qmax - 1))
@@ -247,8 +244,7 @@ public class gamemanager : MonoBehaviour
             //change position
             int[] randomlist = new int[] { -1, -1, -1, -1 };
             randomlist[0] = Random.Range(0, ansarray.Length);
-            Vector3 posv3 = new Vector3(0f, listposy[randomlist[0]], 0f);
-            objanswers[0].GetComponent<RectTransform>().anchoredPosition = posv3;
+            objanswers[0].GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, listposy[randomlist[0]]);
 
             for (i = 1; i < ansarray.Length; i++)
             {
@@ -258,8 +254,7 @@ public class gamemanager : MonoBehaviour
                     cc = Random.Range(0, ansarray.Length);
                 }
                 randomlist[i] = cc;
-                posv3 = new Vector3(0f, listposy[cc], 0f);
-                objanswers[i].GetComponent<RectTransform>().anchoredPosition = posv3;
+                objanswers[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, listposy[cc]);
             }
         }
         else
@@ -278,32 +273,24 @@ public class gamemanager : MonoBehaviour
             int randomv = Random.Range(0, 2);
             if (randomv == 0)
             {
-                Vector3 posv3 = new Vector3(0f, listposy2[0], 0f);
-                objanswers[0].GetComponent<RectTransform>().anchoredPosition = posv3;
-                posv3 = new Vector3(0f, listposy2[1], 0f);
-                objanswers[1].GetComponent<RectTransform>().anchoredPosition = posv3;
+                objanswers[0].GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, listposy2[0]);
+                objanswers[1].GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, listposy2[1]);
             }
             else
             {
-                Vector3 posv3 = new Vector3(0f, listposy2[1], 0f);
-                objanswers[0].GetComponent<RectTransform>().anchoredPosition = posv3;
-                posv3 = new Vector3(0f, listposy2[0], 0f);
-                objanswers[1].GetComponent<RectTransform>().anchoredPosition = posv3;
+                objanswers[0].GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, listposy2[1]);
+                objanswers[1].GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, listposy2[0]);
             }
             randomv = Random.Range(0, 2);
             if (randomv == 0)
             {
-                Vector3 posv3 = new Vector3(0f, listposy2[2], 0f);
-                objanswers[2].GetComponent<RectTransform>().anchoredPosition = posv3;
-                posv3 = new Vector3(0f, listposy2[3], 0f);
-                objanswers[3].GetComponent<RectTransform>().anchoredPosition = posv3;
+                objanswers[2].GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, listposy2[2]);
+                objanswers[3].GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, listposy2[3]);
             }
             else
             {
-                Vector3 posv3 = new Vector3(0f, listposy2[3], 0f);
-                objanswers[2].GetComponent<RectTransform>().anchoredPosition = posv3;
-                posv3 = new Vector3(0f, listposy2[2], 0f);
-                objanswers[3].GetComponent<RectTransform>().anchoredPosition = posv3;
+                objanswers[2].GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, listposy2[3]);
+                objanswers[3].GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, listposy2[2]);
             }
         }
         if (over)
@@ -312,28 +299,21 @@ public class gamemanager : MonoBehaviour
             string[] playans = playerans[qnbr].Split(',');
             for (i = 0; i < 4; i++)
             {
-                Color tmpcolor = new Color(0f, 0f, 0f, 0f);
-                objanswers[i].GetComponent<Image>().color = tmpcolor;
+                objanswers[i].GetComponent<Image>().color = new Color(0f, 0f, 0f, 0f);
                 objchecked[i].GetComponent<Image>().sprite = spriteoff;
             }
-            int ccansw;
             if (playerans[qnbr] != string.Empty)
             {
                 for (i = 0; i < playans.Length; i++)
                 {
-                    ccansw = int.Parse(playans[i]);
-                    ccansw--;
-                    objchecked[ccansw].GetComponent<Image>().sprite = spriteon;
+                    objchecked[int.Parse(playans[i]) - 1].GetComponent<Image>().sprite = spriteon;
                 }
             }
             Debug.Log(objcontent.GetComponent<listq>().qslctd[qnbr].goodr);
             for (i = 0; i < goodans.Length; i++)
             {
                 Debug.Log(goodans[i]);
-                ccansw = int.Parse(goodans[i]);
-                ccansw--;
-                Color tmpcolor = new Color(0f, 1f, 0f, 1f);
-                objanswers[ccansw].GetComponent<Image>().color = tmpcolor;
+                objanswers[int.Parse(goodans[i]) - 1].GetComponent<Image>().color = new Color(0f, 1f, 0f, 1f);
             }
         }
     }
@@ -379,10 +359,7 @@ public class gamemanager : MonoBehaviour
         string[] goodans = objcontent.GetComponent<listq>().qslctd[qnbr].goodr.Split(',');
         for (i = 0; i < goodans.Length; i++)
         {
-            int ff = int.Parse(goodans[i]);
-            ff--;
-            Color tmpcolor = new Color(0f, 1f, 0f, 1f);
-            objanswers[ff].GetComponent<Image>().color = tmpcolor;
+            objanswers[int.Parse(goodans[i]) - 1].GetComponent<Image>().color = new Color(0f, 1f, 0f, 1f);
         }
     }
 
@@ -427,8 +404,7 @@ public class gamemanager : MonoBehaviour
         else
         {
             int ii = PlayerPrefs.GetInt("codedelaroutetestfinished");
-            string strval = ii.ToString();
-            PlayerPrefs.SetInt("codedelaroutestats" + strval, val);
+            PlayerPrefs.SetInt("codedelaroutestats" + ii, val);
             ii++;
             PlayerPrefs.SetInt("codedelaroutetestfinished", ii);
         }
