@@ -444,9 +444,9 @@ public class gamemanager : MonoBehaviour
     void LoadTextureToFile(string filename, int val)
     {
         Debug.Log("ALREADY SAVED + LOADING : " + filename);
-        if (System.IO.File.Exists(Application.dataPath + "/../" + filename))
+        if (File.Exists(Application.dataPath + "/../" + filename))
         {
-            byte[] data = System.IO.File.ReadAllBytes(Application.dataPath + "/../" + filename);
+            byte[] data = File.ReadAllBytes(Application.dataPath + "/../" + filename);
             Texture2D texture = new Texture2D(1, 1);
             texture.LoadImage(data);
             if (texture.width <= 50 || texture.height <= 50)
