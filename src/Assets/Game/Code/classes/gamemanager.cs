@@ -248,13 +248,13 @@ public class gamemanager : MonoBehaviour
 
             for (i = 1; i < ansarray.Length; i++)
             {
-                int cc = Random.Range(0, ansarray.Length);
-                while (cc == randomlist[0] || cc == randomlist[1] || cc == randomlist[2])
+                int pos = Random.Range(0, ansarray.Length);
+                while (pos == randomlist[0] || pos == randomlist[1] || pos == randomlist[2])
                 {
-                    cc = Random.Range(0, ansarray.Length);
+                    pos = Random.Range(0, ansarray.Length);
                 }
-                randomlist[i] = cc;
-                objanswers[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, listposy[cc]);
+                randomlist[i] = pos;
+                objanswers[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0f, listposy[pos]);
             }
         }
         else
@@ -403,10 +403,10 @@ public class gamemanager : MonoBehaviour
         }
         else
         {
-            int ii = PlayerPrefs.GetInt("codedelaroutetestfinished");
-            PlayerPrefs.SetInt("codedelaroutestats" + ii, val);
-            ii++;
-            PlayerPrefs.SetInt("codedelaroutetestfinished", ii);
+            int nbrfinished = PlayerPrefs.GetInt("codedelaroutetestfinished");
+            PlayerPrefs.SetInt("codedelaroutestats" + nbrfinished, val);
+            nbrfinished++;
+            PlayerPrefs.SetInt("codedelaroutetestfinished", nbrfinished);
         }
     }
 
