@@ -14,7 +14,7 @@ public partial class listq : MonoBehaviour
 	{
 		qslctd = new listquestion[40];
 		bool[] taken = new bool[listqs.Length];
-		for (i = 0; i < 40; i++)
+		for (i = 0; i < qslctd.Length; i++)
 		{
 			int cc = Random.Range(0, listqs.Length);
 			while (taken[cc])

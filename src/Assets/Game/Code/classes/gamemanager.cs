@@ -375,7 +375,7 @@ public class gamemanager : MonoBehaviour
                 nbrtoshow++;
             }
         }
-        Debug.Log("Game over, result = " + nbrtoshow + "/40");
+        Debug.Log("Game over, result = " + nbrtoshow + "/" + qmax);
         savescore(nbrtoshow);
         SA.Common.Pattern.Singleton<UM_NotificationController>.Instance.ScheduleLocalNotification("Code de la route", "Test blanc #" +
                                                                                                   (PlayerPrefs.GetInt("codedelaroutetestfinished") + 1).ToString() +
