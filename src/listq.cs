@@ -16,13 +16,13 @@ public partial class listq : MonoBehaviour
 		bool[] taken = new bool[listqs.Length];
 		for (i = 0; i < qslctd.Length; i++)
 		{
-			int cc = Random.Range(0, listqs.Length);
-			while (taken[cc])
+			int pick = Random.Range(0, listqs.Length);
+			while (taken[pick])
 			{
-				cc = Random.Range(0, listqs.Length);
+				pick = Random.Range(0, listqs.Length);
 			}
-			taken[cc] = true;
-			qslctd[i] = listqs[cc];
+			taken[pick] = true;
+			qslctd[i] = listqs[pick];
 		}
 	}
 	
